@@ -2323,7 +2323,7 @@ namespace CPMUtility {
          case 2:
             ChangeType=0x02;
             NodeState=" Node Stop";
-            EventStr=" Change State to Pre-operational OK";
+            EventStr=" Change State to Stop OK";
             break;
 
          case 3:
@@ -3666,6 +3666,7 @@ namespace CPMUtility {
 
          // Moves Timer_Slot on to the next slot whose master is initialised, wrapping from 8 back
          // to 0. At least one IsMasterInital entry must be true, or this loop never ends.
+         Timer_Slot=(byte)((Timer_Slot+1)%8);
          while(!IsMasterInital[Timer_Slot]) {
             Timer_Slot++;
             if(Timer_Slot>=8) {
@@ -3717,7 +3718,8 @@ namespace CPMUtility {
             ushort txcobid;
             ushort i;
 
-            Search_TreeNodeIndex(SlotNo, NodeNo, out SlotIdx, out NodeIdx);
+            Search_TreeNodeIndex(((NodeArray)AllTree.SelectedNode.Tag).SlotNo,
+               ((NodeArray)AllTree.SelectedNode.Tag).NodeNo, out SlotIdx, out NodeIdx);
             // Child 4 of the slave node is its TxPDO group (CommNo 5). Each tick polls one TxPDO
             // under it, in turn.
             if(AllTree.Nodes[SlotIdx].Nodes[NodeIdx].Nodes[4].Nodes.Count==0)
