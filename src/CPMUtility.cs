@@ -1679,10 +1679,11 @@ namespace CPMUtility {
 
          // Shuts down as many modules as are initialised. Each one's slot is taken from the
          // top-level tree node at the same position, so this relies on the tree holding one
-         // top-level node per initialised module. API.SlotNo is set to each slot before its
-         // ShutdownMaster call.
+         // top-level node per initialised module. API.SlotNo and API.Func_Type are set to each
+         // slot before its ShutdownMaster call.
          for(ushort i=0;i<MasterSum;i++) {
             API.SlotNo = ((NodeArray)AllTree.Nodes[i].Tag).SlotNo;
+            API.Func_Type = ModuleType[API.SlotNo];
             API.ShutdownMaster();
          }
          AllTree.Dispose();

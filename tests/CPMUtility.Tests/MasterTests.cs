@@ -1,0 +1,81 @@
+using System.Linq;
+using System.Windows.Forms;
+using CANopenDriver;
+using Xunit;
+
+namespace CPMUtility.Tests
+{
+    public class MasterTests
+    {
+        [Fact]
+        public void Initial_Master_adds_and_removes_masters_with_its_buttons()
+        {
+            using (App app = new App())
+            {
+                MasterInitial dialog = app.InitMaster("Slot 0: I-8123W", 3);
+                ListBox config = App.Get<ListBox>(dialog, "Config_List");
+                Assert.Equal(new object[] { "Slot 0: I-8123W:   125 k bps" }, config.Items.Cast<object>());
+                Assert.Equal("Slot 0: I-8123W:   125 k bps", app.Main.AllTree.Nodes[0].Text);
+                Assert.True(app.Main.Node_Main.Enabled && app.Main.EDS_Main.Enabled && app.Main.Timer_CheckEvent.Enabled);
+
+                app.InitMaster("Slot 1: I-87123", 7);
+                app.InitMaster("Slot 2: Old I-87123", 7);
+                Assert.Equal(2, config.Items.Count);
+                Assert.Equal(1, app.Main.IsComOpen);
+                Assert.Equal("Slot 1: I-87123: 1000 k bps", app.Main.AllTree.Nodes[1].Text);
+
+                config.SelectedIndex = 0;
+                App.Click(dialog, "Btn_Del");
+                config.SelectedIndex = 0;
+                App.Click(dialog, "Btn_Del");
+                Assert.Empty(config.Items);
+                Assert.Equal(0, app.Main.AllTree.Nodes.Count);
+                Assert.False(app.Main.Node_Main.Enabled || app.Main.EDS_Main.Enabled || app.Main.Timer_CheckEvent.Enabled);
+                Assert.Equal(new object[] { "Slot 0: I-8123W", "Slot 1: I-87123", "Slot 2: Old I-87123" },
+                    App.Get<ListBox>(dialog, "Master_List").Items.Cast<object>());
+            }
+        }
+
+        [Fact]
+        public void Reopened_dialog_lists_the_initialised_master_with_its_baud_rate()
+        {
+            using (App app = new App())
+            {
+                app.InitMaster("Slot 1: I-87123", 5).Close();
+                Application.DoEvents();
+                app.Main.Module_Main.PerformClick();
+                Assert.Equal(new object[] { "Slot 1: I-87123:   500 k bps" },
+                    App.Get<ListBox>(app.Main.MasterConfig, "Config_List").Items.Cast<object>());
+            }
+        }
+
+        [Fact]
+        public void A_refused_InitMaster_is_reported_and_changes_nothing()
+        {
+            using (App app = new App())
+            {
+                app.Main.Module_Main.PerformClick();
+                MasterInitial dialog = app.Main.MasterConfig;
+                ListBox masters = App.Get<ListBox>(dialog, "Master_List");
+                WinPacNet.WinPAC.Rack[0] = "";
+                Assert.Equal("Initialize Master Error = 1", App.Answer(() => app.InitMaster("Slot 0: I-8123W", 3)));
+                Assert.Equal(0, app.Main.AllTree.Nodes.Count);
+                Assert.Contains("Slot 0: I-8123W", masters.Items.Cast<object>());
+            }
+        }
+
+        [Fact]
+        public void Closing_the_main_window_shuts_every_master_down()
+        {
+            ushort version;
+            using (App app = new App())
+            {
+                app.InitMaster("Slot 0: I-8123W", 3);
+                app.InitMaster("Slot 1: I-87123", 3);
+                Assert.Equal(Master.OK, I8123W.GetFirmwareVersion(0, out version));
+            }
+            Assert.Equal(Master.NotInitialised, I8123W.GetFirmwareVersion(0, out version));
+            Assert.Equal(Master.NotInitialised, Master.Slots[1].GetFirmwareVersion(out version));
+        }
+    }
+}
