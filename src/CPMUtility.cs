@@ -2357,7 +2357,8 @@ namespace CPMUtility {
          // After a reset the slave's objects are rebuilt. The node is removed from the tree, a
          // fresh one is built by NodeScan, inserted in NodeNo order and selected.
          if(Combo_State.SelectedIndex==3 || Combo_State.SelectedIndex==4) {
-            //Remove the Node
+            //Remove the Node and its event list from the tab
+            this.Com_Tab.TabPages[0].Controls.Remove(((NodeArray)this.AllTree.SelectedNode.Tag).NMTPage.nmtevent);
             foreach(TreeNode I in AllTree.Nodes) {
                if(((NodeArray)I.Tag).SlotNo==SlotNo) {
                   SlotIdx=(byte)(I.Index);
@@ -2385,6 +2386,8 @@ namespace CPMUtility {
             New_TreeNode.Tag=Original_AllTreeTag;
             RescanNode.SetNodeObjectTree(ref New_TreeNode);
             Tree_idx = Insert_TreeNode(AllTree.Nodes[SlotIdx].Nodes, New_TreeNode, 1);
+            // Whether or not the removal raised AfterSelect, selecting the rebuilt node loads it.
+            RemoveTreeControl = false;
             AllTree.SelectedNode = AllTree.Nodes[SlotIdx].Nodes[Tree_idx];
             RescanNode.Dispose();
          }

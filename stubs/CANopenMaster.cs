@@ -246,17 +246,19 @@ namespace CANopenDriver
 
         public ushort ChangeSYNCID(byte node, ushort cobid)
         {
-            Slave s;
-            ushort status = Check(node, out s);
-            if (status == OK) s.Store(0x100500, BitConverter.GetBytes((uint)cobid));
-            return status;
+            return Store(node, 0x100500, BitConverter.GetBytes((uint)cobid));
         }
 
         public ushort ChangeEMCYID(byte node, ushort cobid)
         {
+            return Store(node, 0x101400, BitConverter.GetBytes((uint)cobid));
+        }
+
+        private ushort Store(byte node, uint key, byte[] value)
+        {
             Slave s;
             ushort status = Check(node, out s);
-            if (status == OK) s.Store(0x101400, BitConverter.GetBytes((uint)cobid));
+            if (status == OK) s.Store(key, value);
             return status;
         }
 

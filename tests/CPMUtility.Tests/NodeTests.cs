@@ -94,13 +94,15 @@ namespace CPMUtility.Tests
                 Assert.Equal("SYNC: 0x90", app.Main.AllTree.SelectedNode.Text);
                 foreach (int command in new[] { 4, 3 })
                 {
-                    app.Select(0, 0);
+                    ListBox events = app.Tag(app.Select(0, 0)).NMTPage.nmtevent;
                     App.Get<ComboBox>(app.Main, "Combo_State").SelectedIndex = command;
                     app.Click("Btn_ChangeState");
                     TreeNode node = app.Main.AllTree.Nodes[0].Nodes[0];
                     Assert.Equal("Node 001: IO Node", node.Text);
                     Assert.Equal(new[] { "SYNC: 0x80", "EMCY: 0x81", "SDO", "RxPDO", "TxPDO" }, node.Nodes.Cast<TreeNode>().Select(n => n.Text));
                     Assert.Same(node, app.Main.AllTree.SelectedNode);
+                    Control.ControlCollection tab = app.Get<TabControl>("Com_Tab").TabPages[0].Controls;
+                    Assert.Equal("True False", tab.Contains(app.Tag(node).NMTPage.nmtevent) + " " + tab.Contains(events));
                     Assert.Equal(command == 3 ? " Change State to Reset Node OK" : " Change State to Reset Communication OK",
                         app.Tag(node).NMTPage.nmtevent.Items.Cast<object>().Last());
                 }
