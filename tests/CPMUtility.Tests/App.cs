@@ -31,6 +31,7 @@ namespace CPMUtility.Tests
 
         public void Dispose()
         {
+            Main.Timer_CheckEvent.Enabled = false;
             foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList()) f.Close();
             Application.DoEvents();
         }
