@@ -24,15 +24,32 @@ namespace CPMUtility.Tests
                 Assert.Equal(1, app.Main.IsComOpen);
                 Assert.Equal("Slot 1: I-87123: 1000 k bps", app.Main.AllTree.Nodes[1].Text);
 
-                config.SelectedIndex = 0;
-                App.Click(dialog, "Btn_Del");
-                config.SelectedIndex = 0;
-                App.Click(dialog, "Btn_Del");
+                for (int i = 0; i < 2; i++)
+                {
+                    config.SelectedIndex = 0;
+                    App.Click(dialog, "Btn_Del");
+                }
                 Assert.Empty(config.Items);
                 Assert.Equal(0, app.Main.AllTree.Nodes.Count);
                 Assert.False(app.Main.Node_Main.Enabled || app.Main.EDS_Main.Enabled || app.Main.Timer_CheckEvent.Enabled);
                 Assert.Equal(new object[] { "Slot 0: I-8123W", "Slot 1: I-87123", "Slot 2: Old I-87123" },
                     App.Get<ListBox>(dialog, "Master_List").Items.Cast<object>());
+            }
+        }
+
+        [Fact]
+        public void Two_I87123_masters_share_the_serial_port()
+        {
+            using (App app = new App())
+            {
+                WinPacNet.WinPAC.Rack[3] = "I-87123W";
+                app.InitMaster("Slot 1: I-87123", 3);
+                app.InitMaster("Slot 3: I-87123", 3);
+                Assert.Equal(2, app.Main.IsComOpen);
+                Assert.Equal(new[] { "Slot 1: I-87123:   125 k bps", "Slot 3: I-87123:   125 k bps" },
+                    app.Main.AllTree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                ushort version;
+                Assert.Equal(Master.OK, Master.Slots[3].GetFirmwareVersion(out version));
             }
         }
 
