@@ -30,7 +30,7 @@ namespace CPMUtility.Tests
                     App.Click(dialog, "Btn_Del");
                 }
                 Assert.Empty(config.Items);
-                Assert.Equal(0, app.Main.AllTree.Nodes.Count);
+                Assert.Empty(app.Main.AllTree.Nodes);
                 Assert.False(app.Main.Node_Main.Enabled || app.Main.EDS_Main.Enabled || app.Main.Timer_CheckEvent.Enabled);
                 Assert.Equal(new object[] { "Slot 0: I-8123W", "Slot 1: I-87123", "Slot 2: Old I-87123" },
                     App.Get<ListBox>(dialog, "Master_List").Items.Cast<object>());
@@ -76,7 +76,7 @@ namespace CPMUtility.Tests
                 ListBox masters = App.Get<ListBox>(dialog, "Master_List");
                 WinPacNet.WinPAC.Rack[0] = "";
                 Assert.Equal("Initialize Master Error = 1", App.Answer(() => app.InitMaster("Slot 0: I-8123W", 3)));
-                Assert.Equal(0, app.Main.AllTree.Nodes.Count);
+                Assert.Empty(app.Main.AllTree.Nodes);
                 Assert.Contains("Slot 0: I-8123W", masters.Items.Cast<object>());
             }
         }

@@ -164,9 +164,7 @@ namespace CPMUtility.Tests
             Assert.Equal("Transmission Type: 1", app.Tag(pdo).RxPDOParaPage.pdoparalist.Items[1]);
             app.Type("Text_RxCobID", "401");
             app.Click("Btn_ChangeRxPDOID");
-            Assert.Equal(new[] { "0x301", "0x401" }, pdo.Parent == null
-                ? app.Main.AllTree.Nodes[0].Nodes[0].Nodes[3].Nodes.Cast<TreeNode>().Select(n => n.Text)
-                : pdo.Parent.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal(new[] { "0x301", "0x401" }, app.Main.AllTree.Nodes[0].Nodes[0].Nodes[3].Nodes.Cast<TreeNode>().Select(n => n.Text));
             app.Select(0, 0, 3);
             app.Type("Text_NewRxPDO", "301");
             app.Click("Btn_RxRemovePDO");
