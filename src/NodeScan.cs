@@ -340,7 +340,8 @@ namespace CPMUtility
                 { { 2, 8 }, { 3, 16 }, { 4, 32 }, { 5, 8 }, { 6, 16 }, { 7, 32 }, { 8, 32 }, { 0x11, 64 }, { 0x15, 64 }, { 0x1B, 64 } };
             Page.rxmapcombo.Items.Clear();
             Page.txmapcombo.Items.Clear();
-            Node_List.Items.Clear();
+            MForm.IfEDS[MForm.API.SlotNo, node] = true;
+            Show_Nodes();
             foreach (KeyValuePair<string, Dictionary<string, string>> Section in Sections)
             {
                 Match Object = Regex.Match(Section.Key, "^([0-9A-F]{4})(sub([0-9A-F]+))?$", RegexOptions.IgnoreCase);
@@ -364,14 +365,6 @@ namespace CPMUtility
                 {
                     Page.txmapcombo.Items.Add(entry + bits.ToString("X2"));
                     Node_List.Items.Add("TxPDO " + entry + bits.ToString("X2"));
-                }
-            }
-            MForm.IfEDS[MForm.API.SlotNo, node] = true;
-            for (int i = 0; i < Scan_List.Items.Count; i++)
-            {
-                if (Scan_List.Items[i].ToString() == "Node " + node.ToString("D3"))
-                {
-                    Scan_List.Items[i] = "Node " + node.ToString("D3") + ": EDS";
                 }
             }
         }

@@ -56,6 +56,7 @@ namespace CPMUtility.Tests
                 app.Main.AddNode.Load_EDS(2, Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Slave.eds"));
                 NodeArray node = app.Tag(app.Main.AllTree.Nodes[0].Nodes[0]);
                 Assert.True(app.Main.IfEDS[0, 2]);
+                Assert.Equal(new object[] { "Node 002: EDS" }, App.Get<ListBox>(app.Main.AddNode, "Scan_List").Items.Cast<object>());
                 Assert.Equal(new object[] { "6200-01:1", "6200-02:1", "6411-01:2" }, node.NMTPage.rxmapcombo.Items.Cast<object>());
                 Assert.Equal(new object[] { "6000-01:08", "6000-02:08", "6200-01:08", "6200-02:08", "6401-01:10", "6411-01:10" },
                     node.NMTPage.txmapcombo.Items.Cast<object>());
