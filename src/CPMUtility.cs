@@ -2272,9 +2272,11 @@ namespace CPMUtility {
       /// Operate a command when Command Tab Index Changed.
       /// </summary>
       private void Com_Tab_SelectedIndexChanged(object sender, System.EventArgs e) {
-         // Reacts only while the tab control has focus. AllTree_AfterSelect sets SelectedIndex
-         // itself, and without this check that change would move the tree selection once more.
-         if(!this.Com_Tab.Focused) {
+         // Reacts only while the tab control has focus and the tab does not already show the
+         // selected object's page. AllTree_AfterSelect sets SelectedIndex itself, and may leave the
+         // focus on the tab control; without this check that change would move the tree selection
+         // once more.
+         if(!this.Com_Tab.Focused || this.Com_Tab.SelectedIndex==API.Communication) {
             return;
          }
 

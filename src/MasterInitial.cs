@@ -422,6 +422,7 @@ namespace CPMUtility
                 Master_List.Items.Add(Config_List.Text.Substring(0,15));
                 Config_List.Items.RemoveAt(Config_List.SelectedIndex);
                 MForm.Remove_TreeNode(MForm.AllTree.Nodes, Slot, 0);
+                MForm.RemoveTreeControl = false;
             }
 
             // Any open node dialog is closed on every click, whether or not a master was removed.

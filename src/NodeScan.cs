@@ -254,6 +254,7 @@ namespace CPMUtility
                 return;
             }
             MForm.Remove_TreeNode(Module.Nodes, node, 1);
+            MForm.RemoveTreeControl = false;
             MForm.IfEDS[MForm.API.SlotNo, node] = false;
             Show_Nodes();
         }

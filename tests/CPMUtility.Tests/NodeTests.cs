@@ -34,6 +34,23 @@ namespace CPMUtility.Tests
         }
 
         [Fact]
+        public void After_removing_an_unselected_node_the_next_selection_loads_its_page()
+        {
+            using (App app = new App())
+            {
+                app.InitMaster("Slot 0: I-8123W", 3);
+                app.AddNode(1);
+                app.AddNode(2);
+                app.Main.AllTree.SelectedNode = app.Main.AllTree.Nodes[0];
+                App.Get<ListBox>(app.Main.AddNode, "Node_List").SelectedItem = "Node 002";
+                App.Click(app.Main.AddNode, "Btn_Del");
+                app.Select(0, 0);
+                Assert.True(app.Get<TabControl>("Com_Tab").Enabled);
+                Assert.Equal(1, app.Main.API.NodeNo);
+            }
+        }
+
+        [Fact]
         public void A_node_off_the_bus_is_not_listed()
         {
             using (App app = new App())

@@ -241,5 +241,15 @@ namespace CPMUtility.Tests
             tabs.SelectedIndex = 3;
             Assert.Same(node.Nodes[2], app.Main.AllTree.SelectedNode);
         }
+
+        [Fact]
+        public void Selecting_a_PDO_from_a_button_of_another_page_keeps_the_PDO_selected()
+        {
+            TreeNode pdo = NewPDO(0, 3, "201");
+            app.Select(0, 0, 2);
+            app.Get<Button>("Btn_ReadSDO").Focus();
+            app.Main.AllTree.SelectedNode = pdo;
+            Assert.Same(pdo, app.Main.AllTree.SelectedNode);
+        }
     }
 }
