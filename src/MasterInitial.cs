@@ -410,11 +410,23 @@ namespace CPMUtility
             if (Config_List.SelectedIndex != -1)
             {
                 byte Slot;
+                // The selection's slot, which the API fields name again after the shutdown.
+                byte SelSlot = MForm.API.SlotNo;
 
                 Slot = MForm.API.GetSlot(Config_List.Text);
+                // A node or object of the removed module is left for the module first, so that its
+                // page is saved and taken off the tabs while it is still in the tree.
+                if (Slot == SelSlot && MForm.API.NodeNo != 0)
+                {
+                    byte slot_idx, node_idx;
+                    MForm.Search_TreeNodeIndex(Slot, 0, out slot_idx, out node_idx);
+                    MForm.AllTree.SelectedNode = MForm.AllTree.Nodes[slot_idx];
+                }
                 MForm.API.Func_Type = MForm.ModuleType[Slot];
                 MForm.API.SlotNo = Slot;
                 MForm.API.ShutdownMaster();
+                MForm.API.Func_Type = MForm.ModuleType[SelSlot];
+                MForm.API.SlotNo = SelSlot;
                 MForm.IsMasterInital[Slot] = false;
                 // The first 15 characters are the plain module entry: "Slot 3: I-8123W" and "Slot
                 // 3: I-87123" are both 15 long. This only holds while the slot number is a single

@@ -253,6 +253,12 @@ namespace CPMUtility
                 MessageBox.Show("Remove Node Error = " + Status.ToString("D"));
                 return;
             }
+            // A selected node is left for its module first, so that its page is saved and taken
+            // off the tabs while the node is still in the tree.
+            if (MForm.API.NodeNo == node)
+            {
+                MForm.AllTree.SelectedNode = Module;
+            }
             MForm.Remove_TreeNode(Module.Nodes, node, 1);
             MForm.RemoveTreeControl = false;
             MForm.IfEDS[MForm.API.SlotNo, node] = false;

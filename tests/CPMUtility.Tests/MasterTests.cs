@@ -54,6 +54,45 @@ namespace CPMUtility.Tests
         }
 
         [Fact]
+        public void Removing_the_module_of_the_selected_node_leaves_no_node_to_poll()
+        {
+            using (App app = new App())
+            {
+                MasterInitial dialog = app.InitMaster("Slot 0: I-8123W", 3);
+                app.AddNode(1);
+                app.Select(0, 0);
+                App.Get<ListBox>(dialog, "Config_List").SelectedIndex = 0;
+                App.Click(dialog, "Btn_Del");
+                app.InitMaster("Slot 0: I-8123W", 3);
+                app.Tick();
+                app.Main.AllTree.SelectedNode = app.Main.AllTree.Nodes[0];
+                Assert.True(app.Get<Panel>("Pal_Firm").Visible);
+            }
+        }
+
+        [Fact]
+        public void Removing_another_module_leaves_the_selection_on_its_own_slot()
+        {
+            using (App app = new App())
+            {
+                WinPacNet.WinPAC.Rack[1] = "I-8123W";
+                WinPacNet.WinPAC.Rack[2] = "I-87123W";
+                MasterInitial dialog = app.InitMaster("Slot 0: I-8123W", 3);
+                app.InitMaster("Slot 1: I-8123W", 3);
+                app.InitMaster("Slot 2: I-87123", 3);
+                app.AddNode(1);
+                app.Select(2, 0);
+                App.Get<ListBox>(dialog, "Config_List").SelectedIndex = 1;
+                App.Click(dialog, "Btn_Del");
+                Assert.Equal(2, app.Main.API.SlotNo);
+                app.Main.AllTree.SelectedNode = app.Main.AllTree.Nodes[0];
+                Assert.True(app.Get<Panel>("Pal_Firm").Visible);
+                app.Select(1, 0);
+                Assert.Equal(2, app.Main.API.SlotNo);
+            }
+        }
+
+        [Fact]
         public void Reopened_dialog_lists_the_initialised_master_with_its_baud_rate()
         {
             using (App app = new App())

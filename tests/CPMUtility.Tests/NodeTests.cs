@@ -51,6 +51,22 @@ namespace CPMUtility.Tests
         }
 
         [Fact]
+        public void Removing_the_selected_node_leaves_its_page_and_the_module_page_loads()
+        {
+            using (App app = new App())
+            {
+                app.InitMaster("Slot 0: I-8123W", 3);
+                app.AddNode(1);
+                ListBox events = app.Tag(app.Select(0, 0)).NMTPage.nmtevent;
+                App.Get<ListBox>(app.Main.AddNode, "Node_List").SelectedItem = "Node 001";
+                App.Click(app.Main.AddNode, "Btn_Del");
+                app.Main.AllTree.SelectedNode = app.Main.AllTree.Nodes[0];
+                Assert.True(app.Get<Panel>("Pal_Firm").Visible);
+                Assert.False(app.Get<TabControl>("Com_Tab").TabPages[0].Controls.Contains(events));
+            }
+        }
+
+        [Fact]
         public void A_node_off_the_bus_is_not_listed()
         {
             using (App app = new App())
