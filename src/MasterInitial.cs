@@ -332,6 +332,9 @@ namespace CPMUtility
                 byte Slot;
                 IntPtr port_handle;
 
+                // The selection's slot, which the API fields name again after InitMaster.
+                byte SelSlot = MForm.API.SlotNo;
+
                 Slot = MForm.API.GetSlot(Master_List.Text);
                 if (MForm.ModuleType[Slot] != 0)
                 {
@@ -368,6 +371,12 @@ namespace CPMUtility
 
                     MForm.API.SetFunctionTimeout(MForm.API.Fun_Timeout);
                     Status = MForm.API.InitMaster(0, (byte)Baud_List.SelectedIndex);
+                    // With a node or object selected, its page buttons keep working on its own slot.
+                    if (MForm.API.NodeNo != 0)
+                    {
+                        MForm.API.Func_Type = MForm.ModuleType[SelSlot];
+                        MForm.API.SlotNo = SelSlot;
+                    }
                     if (Status != 0)
                     {
                         MessageBox.Show("Initialize Master Error = " + Status.ToString("D"));

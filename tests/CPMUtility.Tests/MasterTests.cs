@@ -93,6 +93,21 @@ namespace CPMUtility.Tests
         }
 
         [Fact]
+        public void Setting_up_a_module_leaves_the_selection_on_its_own_slot()
+        {
+            using (App app = new App())
+            {
+                app.InitMaster("Slot 0: I-8123W", 3);
+                app.AddNode(1);
+                app.Select(0, 0);
+                app.InitMaster("Slot 1: I-87123", 3);
+                Assert.Equal(0, app.Main.API.SlotNo);
+                app.Main.AllTree.SelectedNode = app.Main.AllTree.Nodes[0];
+                Assert.True(app.Get<Panel>("Pal_Firm").Visible);
+            }
+        }
+
+        [Fact]
         public void Reopened_dialog_lists_the_initialised_master_with_its_baud_rate()
         {
             using (App app = new App())

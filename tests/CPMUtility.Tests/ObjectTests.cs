@@ -221,6 +221,7 @@ namespace CPMUtility.Tests
             app.Click("Btn_Guard");
             Master.Slots[0].Bus[1].OnBus = false;
             app.InitMaster("Slot 1: I-87123", 3);
+            app.Main.AllTree.SelectedNode = app.Main.AllTree.Nodes[1];
             app.AddNode(3);
             app.Select(1, 0);
             app.Type("Text_Heartbeat", "1000");
