@@ -379,6 +379,11 @@ namespace CPMUtility
                     }
                     if (Status != 0)
                     {
+                        // A refused I-87123 master gives up its use of the port, closing it if last.
+                        if (MForm.ModuleType[Slot] == 87123 && --MForm.IsComOpen == 0)
+                        {
+                            PAC.uart_Close(MForm.ComPort);
+                        }
                         MessageBox.Show("Initialize Master Error = " + Status.ToString("D"));
                         return;
                     }
@@ -434,6 +439,11 @@ namespace CPMUtility
                 MForm.API.Func_Type = MForm.ModuleType[Slot];
                 MForm.API.SlotNo = Slot;
                 MForm.API.ShutdownMaster();
+                // The last I-87123 master using the shared port closes it.
+                if (MForm.ModuleType[Slot] == 87123 && --MForm.IsComOpen == 0)
+                {
+                    PAC.uart_Close(MForm.ComPort);
+                }
                 MForm.API.Func_Type = MForm.ModuleType[SelSlot];
                 MForm.API.SlotNo = SelSlot;
                 MForm.IsMasterInital[Slot] = false;

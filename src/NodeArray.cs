@@ -101,11 +101,12 @@ namespace CPMUtility
         }
         
         /// <summary>
-        /// The combo text must split on '-' and ':' into at least three parts in index, subindex,
-        /// length order, e.g. "6000-1:8" gives 6000, 1 and 8; fewer parts throw.
+        /// The selected item splits on '-' and ':' into index, subindex and length, e.g. "6000-1:8"
+        /// gives 6000, 1 and 8. A cleared selection leaves the entry fields as they are.
         /// </summary>
         private void rxmapcombo_SelectedIndexChanged(object sender, System.EventArgs e)
         {
+            if (NMTPage.rxmapcombo.SelectedIndex == -1) return;
             char[] split = new char[] { '-', ':' };
             string[] words = NMTPage.rxmapcombo.Text.Split(split);
             MForm.Text_RxIndex.Text = words[0];
@@ -115,6 +116,7 @@ namespace CPMUtility
 
         private void txmapcombo_SelectedIndexChanged(object sender, System.EventArgs e)
         {
+            if (NMTPage.txmapcombo.SelectedIndex == -1) return;
             char[] split = new char[] { '-', ':' };
             string[] words = NMTPage.txmapcombo.Text.Split(split);
             MForm.Text_TxIndex.Text = words[0];

@@ -112,6 +112,9 @@ namespace CPMUtility.Tests
                 app.Click("Btn_TxAddMap");
                 Assert.Equal(new object[] { "6411-01:10" }, app.Tag(pdo).RxPDOParaPage.pdomaplist.Items.Cast<object>());
                 Assert.Equal(new object[] { "6401-01:10" }, app.Tag(txpdo).TxPDOParaPage.pdomaplist.Items.Cast<object>());
+                node.NMTPage.rxmapcombo.SelectedIndex = -1;
+                node.NMTPage.txmapcombo.SelectedIndex = -1;
+                Assert.Equal("6401", app.Get<TextBox>("Text_TxIndex").Text);
             }
         }
 
