@@ -203,7 +203,7 @@ namespace CPMUtility
                 Module_Type = PAC.pac_GetModuleName((byte)i, ref ComModule_Name);
                 if (Module_Type == 123)
                 {
-                    MForm.ModuleType[i] = 8123;
+                    MForm.ModuleType[i] = (int)FUNCTION.I8123;
                     if (MForm.IsMasterInital[i])
                     {
                         string baud_rate = "";
@@ -264,7 +264,7 @@ namespace CPMUtility
                             {
                                 if (Rece[8] == (byte)'W')
                                 {
-                                    MForm.ModuleType[i] = 87123;
+                                    MForm.ModuleType[i] = (int)FUNCTION.I87123;
                                     if (MForm.IsMasterInital[i])
                                     {
                                         string baud_rate = "";
@@ -338,7 +338,7 @@ namespace CPMUtility
                 Slot = MForm.API.GetSlot(Master_List.Text);
                 if (MForm.ModuleType[Slot] != 0)
                 {
-                    if (MForm.ModuleType[Slot] == 87123)
+                    if (MForm.ModuleType[Slot] == (int)FUNCTION.I87123)
                     {
                         if (MForm.IsComOpen == 0)
                         {
@@ -380,7 +380,7 @@ namespace CPMUtility
                     if (Status != 0)
                     {
                         // A refused I-87123 master gives up its use of the port, closing it if last.
-                        if (MForm.ModuleType[Slot] == 87123 && --MForm.IsComOpen == 0)
+                        if (MForm.ModuleType[Slot] == (int)FUNCTION.I87123 && --MForm.IsComOpen == 0)
                         {
                             PAC.uart_Close(MForm.ComPort);
                         }
@@ -440,7 +440,7 @@ namespace CPMUtility
                 MForm.API.SlotNo = Slot;
                 MForm.API.ShutdownMaster();
                 // The last I-87123 master using the shared port closes it.
-                if (MForm.ModuleType[Slot] == 87123 && --MForm.IsComOpen == 0)
+                if (MForm.ModuleType[Slot] == (int)FUNCTION.I87123 && --MForm.IsComOpen == 0)
                 {
                     PAC.uart_Close(MForm.ComPort);
                 }
