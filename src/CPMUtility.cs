@@ -1723,7 +1723,7 @@ namespace CPMUtility {
          // CommNo, 3 CobId. The new node goes in front of the first child with a larger key, so
          // equal keys land after the existing ones. Any other TagLevel simply appends. Returns the
          // node's index. Example: inserting Cob ID 0x201 among 0x181 and 0x281 returns 1.
-         int idx, idx2, idx3, idx4, insert;
+         int idx;
 
          if(Nodes.Count!=0) {
             foreach(TreeNode currentNode in Nodes) {
@@ -1733,41 +1733,37 @@ namespace CPMUtility {
                      > ((NodeArray)InsertNode.Tag).SlotNo) {
                      idx=currentNode.Index;
                      Nodes.Insert(currentNode.Index, InsertNode);
-                     insert=idx;
-                     return(insert);
+                     return(idx);
                   }
                   break;
 
                case 1:
                   if(((NodeArray)currentNode.Tag).NodeNo
                      > ((NodeArray)InsertNode.Tag).NodeNo) {
-                     idx2=currentNode.Index;
+                     idx=currentNode.Index;
                      Nodes.Insert(currentNode.Index, InsertNode);
                      // Only at node level is a node inserted mid-list expanded. A node appended at
                      // the end is always expanded.
-                     Nodes[idx2].Expand();
-                     insert=idx2;
-                     return(insert);
+                     Nodes[idx].Expand();
+                     return(idx);
                   }
                   break;
 
                case 2:
                   if(((NodeArray)currentNode.Tag).CommNo
                      > ((NodeArray)InsertNode.Tag).CommNo) {
-                     idx3=currentNode.Index;
+                     idx=currentNode.Index;
                      Nodes.Insert(currentNode.Index, InsertNode);
-                     insert=idx3;
-                     return(insert);
+                     return(idx);
                   }
                   break;
 
                case 3:
                   if(((NodeArray)currentNode.Tag).CobId
                      > ((NodeArray)InsertNode.Tag).CobId) {
-                     idx4=currentNode.Index;
+                     idx=currentNode.Index;
                      Nodes.Insert(currentNode.Index, InsertNode);
-                     insert=idx4;
-                     return(insert);
+                     return(idx);
                   }
                   break;
                }
@@ -1856,7 +1852,7 @@ namespace CPMUtility {
             l_box.SelectedIndex=i;
             SerialStr[i]=l_box.Text;                        
             CmpNo[i]=Convert.ToUInt16(
-               l_box.Text.Substring((int)StrIdx,(int)NumCnt));
+               l_box.Text.Substring(StrIdx,NumCnt));
          }
 
          l_box.Items.Clear();
@@ -1868,10 +1864,8 @@ namespace CPMUtility {
             j=0;
             for(int k=0;k<i-1;k++) {
                if(CmpNo[k]>CmpNo[k+1]) {
-                  ushort temp=0;
-                  string TempStr=null;
-                  temp=CmpNo[k];
-                  TempStr=SerialStr[k];
+                  ushort temp=CmpNo[k];
+                  string TempStr=SerialStr[k];
                   CmpNo[k]=CmpNo[k+1];
                   SerialStr[k]=SerialStr[k+1];
                   CmpNo[k+1]=temp;
@@ -2280,14 +2274,10 @@ namespace CPMUtility {
             return;
          }
 
-         byte SlotNo;
-         byte NodeNo;
-         byte slot_idx=0;
-         byte node_idx=0;
-         SlotNo = API.SlotNo;
-         NodeNo = API.NodeNo;
+         byte slot_idx;
+         byte node_idx;
 
-         Search_TreeNodeIndex(SlotNo, NodeNo, out slot_idx, out node_idx);
+         Search_TreeNodeIndex(API.SlotNo, API.NodeNo, out slot_idx, out node_idx);
          // Tab 0 stands for the slave node itself. Tab n selects object child n-1, matching the
          // CommNo-1 layout.
          if(this.Com_Tab.SelectedIndex==0) {
@@ -2696,7 +2686,7 @@ namespace CPMUtility {
             return;
          }
 
-         ushort Errcode=0;
+         ushort Errcode;
          ushort ChgCobId=Convert.ToUInt16(Text_NewRxPDO.Text, 16);
          ushort ChgPDONo=Convert.ToUInt16(Text_RxPDONo.Text);
 
@@ -2727,7 +2717,7 @@ namespace CPMUtility {
          byte TransmitionType;
          byte DataSize;
          byte EntryCnt;
-         byte[] Info=new byte[4];
+         byte[] Info;
          uint[] Mapbuff=new uint[8];
 
          Errcode=API.GetPDOMapInfo(ChgCobId, out ChgPDONo, out DataSize, 
@@ -2807,7 +2797,7 @@ namespace CPMUtility {
          byte slot_idx;
          byte node_idx;
          int idx;
-         TreeNode NewPDO=new TreeNode();         
+         TreeNode NewPDO;
 
          // The old Cob ID is read from the tag, which is overwritten only after the module accepts
          // the change.
@@ -2914,7 +2904,7 @@ namespace CPMUtility {
                Text_RxLength.Text);
          }else {
             ((NodeArray)this.AllTree.SelectedNode.Tag).RxPDOParaPage.pdomaplist.Items.Clear();
-            byte[] Info=new byte[4];
+            byte[] Info;
             for(int i=0;i<(int)EntryCnt;i++) {
                Info=BitConverter.GetBytes(Mapbuff[i]);            
                ((NodeArray)this.AllTree.SelectedNode.Tag).RxPDOParaPage.pdomaplist.Items.Add(
@@ -3008,7 +2998,7 @@ namespace CPMUtility {
          // The list is rebuilt only when the map reads back. Otherwise it keeps showing the old
          // layout.
          if(Errcode==0) {
-            byte[] Info=new byte[4];
+            byte[] Info;
             ((NodeArray)this.AllTree.SelectedNode.Tag).RxPDOParaPage.pdomaplist.Items.Clear();
             for(i=0;i<EntryCnt;i++) {
                Info=BitConverter.GetBytes(Mapbuff[i]);
@@ -3074,7 +3064,7 @@ namespace CPMUtility {
                Text_RxSubindex.Text+":"+
                Text_RxLength.Text);
          }else {
-            byte[] Info=new byte[4];
+            byte[] Info;
             ((NodeArray)this.AllTree.SelectedNode.Tag).RxPDOParaPage.pdomaplist.Items.Clear();
             for(int i=0;i<(int)EntryCnt;i++) {
                Info=BitConverter.GetBytes(Mapbuff[i]);
@@ -3212,7 +3202,7 @@ namespace CPMUtility {
          byte TransmitionType;
          byte DataSize;
          byte EntryCnt;
-         byte[] Info=new byte[4];
+         byte[] Info;
          uint[] Mapbuff=new uint[8];
          // The fourth out value, held in CobId, is listed as the event timer. CobId is then reused
          // as the loop counter.
@@ -3283,7 +3273,7 @@ namespace CPMUtility {
          byte slot_idx;
          byte node_idx;
          int idx;
-         TreeNode NewPDO=new TreeNode();
+         TreeNode NewPDO;
          
          Errcode=API.ChangePDOID(((NodeArray)this.AllTree.SelectedNode.Tag).CobId, 
             NewCobId);
@@ -3400,7 +3390,7 @@ namespace CPMUtility {
                Text_TxSubindex.Text+":"+
                Text_TxLength.Text);
          }else {
-            byte[] Info=new byte[4];
+            byte[] Info;
             ((NodeArray)this.AllTree.SelectedNode.Tag).TxPDOParaPage.pdomaplist.Items.Clear();
             for(int i=0;i<(int)EntryCnt;i++) {
                Info=BitConverter.GetBytes(Mapbuff[i]);            
@@ -3486,10 +3476,10 @@ namespace CPMUtility {
             out DataSize, out TmpEventTimer, 
             out EntryCnt, Mapbuff);
          if(Errcode==0) {
-            byte[] Info=new byte[4];
+            byte[] Info;
             ((NodeArray)this.AllTree.SelectedNode.Tag).TxPDOParaPage.pdomaplist.Items.Clear();
             for(i=0;i<EntryCnt;i++) {
-               Info=System.BitConverter.GetBytes(Mapbuff[i]);
+               Info=BitConverter.GetBytes(Mapbuff[i]);
                ((NodeArray)this.AllTree.SelectedNode.Tag).TxPDOParaPage.pdomaplist.Items.Add(
                   Info[3].ToString("X2")+Info[2].ToString("X2")+"-"+
                   Info[1].ToString("X2")+":"+Info[0].ToString("X2"));
@@ -3547,7 +3537,7 @@ namespace CPMUtility {
                Text_TxSubindex.Text+":"+
                Text_TxLength.Text);
          }else {
-            byte[] Info=new byte[4];
+            byte[] Info;
             ((NodeArray)this.AllTree.SelectedNode.Tag).TxPDOParaPage.pdomaplist.Items.Clear();
             for(int i=0;i<(int)EntryCnt;i++) {
                Info=BitConverter.GetBytes(Mapbuff[i]);

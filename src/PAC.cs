@@ -9,14 +9,12 @@ namespace CPMUtility
     {
         public static Size FormSize()
         {
-            Size a = new Size(640, 454);
-            return (a);
+            return new Size(640, 454);
         }
 
         public static Point AllTreeLocation()
         {
-            Point a = new Point(3, 27);
-            return (a);
+            return new Point(3, 27);
         }
 
         /// <summary>
@@ -25,8 +23,7 @@ namespace CPMUtility
         /// </summary>
         public static Point ComTabTreeLocation()
         {
-            Point a = new Point(209, 27);
-            return (a);
+            return new Point(209, 27);
         }
 
 
