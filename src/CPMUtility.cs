@@ -2713,7 +2713,7 @@ namespace CPMUtility {
          NodeArray Original_AllTreeTag=new NodeArray(this, API.SlotNo,
             API.NodeNo, 0x04, ChgCobId);
 
-         ushort CobId;
+         ushort EventTimer;
          byte TransmitionType;
          byte DataSize;
          byte EntryCnt;
@@ -2721,7 +2721,7 @@ namespace CPMUtility {
          uint[] Mapbuff=new uint[8];
 
          Errcode=API.GetPDOMapInfo(ChgCobId, out ChgPDONo, out DataSize, 
-            out TransmitionType, out CobId, 
+            out TransmitionType, out EventTimer, 
             out EntryCnt, Mapbuff);
          if(Errcode==0) {
             // The parameter list always holds three lines in this order: number, transmission
@@ -2733,12 +2733,11 @@ namespace CPMUtility {
             Original_AllTreeTag.RxPDOParaPage.pdoparalist.Items.Add(
                "Event Timer: Not Support");
 
-            // CobId is reused as the counter over the map entries.
-            for(CobId=0;CobId<(ushort)(EntryCnt);CobId++) {
+            for(int i=0;i<EntryCnt;i++) {
                // GetBytes yields the least significant byte first on a little-endian CPU. Info[3]
                // and Info[2] then form the index, Info[1] is the subindex and Info[0] the bit
                // length, so 0x60000108 is listed as 6000-01:08.
-               Info=BitConverter.GetBytes(Mapbuff[CobId]);
+               Info=BitConverter.GetBytes(Mapbuff[i]);
                Original_AllTreeTag.RxPDOParaPage.pdomaplist.Items.Add(
                   Info[3].ToString("X2")+
                   Info[2].ToString("X2")+"-"+
@@ -2886,14 +2885,14 @@ namespace CPMUtility {
             return;
          }
 
-         ushort CobId;
+         ushort PDONo;
          byte TransmitionType;
          byte DataSize;
          ushort EventTimer;
          byte EntryCnt;
          uint[] Mapbuff=new uint[8];
-         Errcode=API.GetPDOMapInfo(API.CobID, out CobId, out TransmitionType, 
-            out DataSize, out EventTimer, 
+         Errcode=API.GetPDOMapInfo(API.CobID, out PDONo, out DataSize, 
+            out TransmitionType, out EventTimer, 
             out EntryCnt, Mapbuff);
          // If the map cannot be read back, the typed values are listed as entered. Otherwise the
          // whole list is rebuilt from the module.
@@ -2986,14 +2985,14 @@ namespace CPMUtility {
             }
          }
 
-         ushort TmpCobId;
+         ushort PDONo;
          byte TransmitionType;
          byte DataSize;
-         ushort TmpEventTimer;
+         ushort EventTimer;
          byte EntryCnt;
          uint[] Mapbuff=new uint[8];
-         Errcode=API.GetPDOMapInfo(API.CobID, out TmpCobId, out TransmitionType, 
-            out DataSize, out TmpEventTimer, 
+         Errcode=API.GetPDOMapInfo(API.CobID, out PDONo, out DataSize, 
+            out TransmitionType, out EventTimer, 
             out EntryCnt, Mapbuff);
          // The list is rebuilt only when the map reads back. Otherwise it keeps showing the old
          // layout.
@@ -3046,14 +3045,14 @@ namespace CPMUtility {
             return;
          }         
 
-         ushort CobId;
+         ushort PDONo;
          byte DataSize;
          byte TransmitionType;
          ushort EventTimer;
          byte EntryCnt;
          uint[] Mapbuff=new uint[8];
-         Errcode=API.GetPDOMapInfo(API.CobID, out CobId, out TransmitionType, 
-            out DataSize, out EventTimer, 
+         Errcode=API.GetPDOMapInfo(API.CobID, out PDONo, out DataSize, 
+            out TransmitionType, out EventTimer, 
             out EntryCnt, Mapbuff);
          // If the map cannot be read back, only the selected line is replaced with the typed
          // values.
@@ -3198,17 +3197,15 @@ namespace CPMUtility {
          NodeArray Original_AllTreeTag=new NodeArray(this, API.SlotNo,
             API.NodeNo, 0x05, ChgCobId);
 
-         ushort CobId;
+         ushort EventTimer;
          byte TransmitionType;
          byte DataSize;
          byte EntryCnt;
          byte[] Info;
          uint[] Mapbuff=new uint[8];
-         // The fourth out value, held in CobId, is listed as the event timer. CobId is then reused
-         // as the loop counter.
          Errcode=API.GetPDOMapInfo(ChgCobId, out ChgPDONo, 
             out DataSize, 
-            out TransmitionType, out CobId, 
+            out TransmitionType, out EventTimer, 
             out EntryCnt, Mapbuff);
          if(Errcode==0) {
             Original_AllTreeTag.TxPDOParaPage.pdoparalist.Items.Add(
@@ -3216,9 +3213,9 @@ namespace CPMUtility {
             Original_AllTreeTag.TxPDOParaPage.pdoparalist.Items.Add(
                "Transmission Type: "+ TransmitionType.ToString("D"));
             Original_AllTreeTag.TxPDOParaPage.pdoparalist.Items.Add(
-               "Event Timer: "+ CobId.ToString("D"));
-            for(CobId=0;CobId<(ushort)(EntryCnt);CobId++) {
-               Info=BitConverter.GetBytes(Mapbuff[CobId]);
+               "Event Timer: "+ EventTimer.ToString("D"));
+            for(int i=0;i<EntryCnt;i++) {
+               Info=BitConverter.GetBytes(Mapbuff[i]);
                Original_AllTreeTag.TxPDOParaPage.pdomaplist.Items.Add(
                   Info[3].ToString("X2")+Info[2].ToString("X2")+"-"+
                   Info[1].ToString("X2")+":"+Info[0].ToString("X2"));
@@ -3375,14 +3372,14 @@ namespace CPMUtility {
             return;
          }
 
-         ushort CobId;
+         ushort PDONo;
          byte DataSize;
          byte TransmitionType;
          ushort EventTimer;
          byte EntryCnt;
          uint[] Mapbuff=new uint[8];
-         Errcode=API.GetPDOMapInfo(API.CobID, out CobId, out TransmitionType, 
-            out DataSize, out EventTimer, 
+         Errcode=API.GetPDOMapInfo(API.CobID, out PDONo, out DataSize, 
+            out TransmitionType, out EventTimer, 
             out EntryCnt, Mapbuff);
          if(Errcode!=0) {
             ((NodeArray)this.AllTree.SelectedNode.Tag).TxPDOParaPage.pdomaplist.Items.Add(
@@ -3466,14 +3463,14 @@ namespace CPMUtility {
             }
          }
 
-         ushort TmpCobId;
+         ushort PDONo;
          byte TransmitionType;
          byte DataSize;
-         ushort TmpEventTimer;
+         ushort EventTimer;
          byte EntryCnt;
          uint[] Mapbuff=new uint[8];
-         Errcode=API.GetPDOMapInfo(API.CobID, out TmpCobId, out TransmitionType, 
-            out DataSize, out TmpEventTimer, 
+         Errcode=API.GetPDOMapInfo(API.CobID, out PDONo, out DataSize, 
+            out TransmitionType, out EventTimer, 
             out EntryCnt, Mapbuff);
          if(Errcode==0) {
             byte[] Info;
@@ -3521,14 +3518,14 @@ namespace CPMUtility {
             return;
          }
 
-         ushort CobId;
+         ushort PDONo;
          byte DataSize;
          byte TransmitionType;
          ushort EventTimer;
          byte EntryCnt;
          uint[] Mapbuff=new uint[8];
-         Errcode=API.GetPDOMapInfo(API.CobID, out CobId, out TransmitionType, 
-            out DataSize, out EventTimer, 
+         Errcode=API.GetPDOMapInfo(API.CobID, out PDONo, out DataSize, 
+            out TransmitionType, out EventTimer, 
             out EntryCnt, Mapbuff);
          if(Errcode!=0) {
             ((NodeArray)this.AllTree.SelectedNode.Tag).TxPDOParaPage.pdomaplist.Items.RemoveAt(MapIdx-1);
@@ -3712,6 +3709,7 @@ namespace CPMUtility {
             byte[] rd_value=new byte[8];
             string showstr;
             ushort txcobid;
+            byte isnew;
             ushort i;
 
             Search_TreeNodeIndex(((NodeArray)AllTree.SelectedNode.Tag).SlotNo,
@@ -3728,12 +3726,11 @@ namespace CPMUtility {
             }
             txcobid=((NodeArray)AllTree.Nodes[SlotIdx].
                Nodes[NodeIdx].Nodes[4].Nodes[polling_txpdo].Tag).CobId;            
-            // The second result comes back in SlotNo, and the frame is logged only when that value
-            // is non-zero.
-            Errcode=API.GetPDOLastData(txcobid, out SlotNo, out rdbytes, rd_value);
+            // The frame is logged only when it is new.
+            Errcode=API.GetPDOLastData(txcobid, out isnew, out rdbytes, rd_value);
             
             if(Errcode==0) {
-               if(SlotNo!=0) {
+               if(isnew!=0) {
                   showstr="Auto "+txcobid.ToString("X")+": ";
                   for(i=0;i<rdbytes;i++) {
                      showstr=showstr+rd_value[i].ToString("X2")+" ";
