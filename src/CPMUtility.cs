@@ -2368,14 +2368,14 @@ namespace CPMUtility {
             // Keeps the first 9 characters of the old label. A label shorter than that throws
             // ArgumentOutOfRangeException.
             New_TreeNode.Text=OriginalName.Substring(0,9);
-            NodeArray Original_AllTreeTag=new NodeArray(this,SlotNo,NodeNo,0,0);
+            NodeArray New_TreeTag=new NodeArray(this,SlotNo,NodeNo,0,0);
             // If the state cannot be read, 0 is stored, and the NMT page shows it as an unknown
             // state.
-            ushort r_status=API.NMTGetState(NodeNo, out Original_AllTreeTag.NMTPage.nmtstate);
+            ushort r_status=API.NMTGetState(NodeNo, out New_TreeTag.NMTPage.nmtstate);
             if(r_status!=0) {
-               Original_AllTreeTag.NMTPage.nmtstate=0x00;
+               New_TreeTag.NMTPage.nmtstate=0x00;
             }
-            New_TreeNode.Tag=Original_AllTreeTag;
+            New_TreeNode.Tag=New_TreeTag;
             RescanNode.SetNodeObjectTree(ref New_TreeNode);
             Tree_idx = Insert_TreeNode(AllTree.Nodes[SlotIdx].Nodes, New_TreeNode, 1);
             // Whether or not the removal raised AfterSelect, selecting the rebuilt node loads it.
@@ -2710,7 +2710,7 @@ namespace CPMUtility {
          NewRxPDO.Text="0x"+ChgCobId.ToString("X3");
          // CommNo 0x04 marks an RxPDO object. The non-zero Cob ID tells it apart from the group
          // node, whose CobId is 0.
-         NodeArray Original_AllTreeTag=new NodeArray(this, API.SlotNo,
+         NodeArray New_TreeTag=new NodeArray(this, API.SlotNo,
             API.NodeNo, 0x04, ChgCobId);
 
          ushort EventTimer;
@@ -2726,11 +2726,11 @@ namespace CPMUtility {
          if(Errcode==0) {
             // The parameter list always holds three lines in this order: number, transmission
             // type, event timer. The Set handlers replace items 1 and 2 by position.
-            Original_AllTreeTag.RxPDOParaPage.pdoparalist.Items.Add(
+            New_TreeTag.RxPDOParaPage.pdoparalist.Items.Add(
                "RxPDO No: " + ChgPDONo.ToString("D") );
-            Original_AllTreeTag.RxPDOParaPage.pdoparalist.Items.Add(
+            New_TreeTag.RxPDOParaPage.pdoparalist.Items.Add(
                "Transmission Type: " + TransmitionType.ToString("D"));
-            Original_AllTreeTag.RxPDOParaPage.pdoparalist.Items.Add(
+            New_TreeTag.RxPDOParaPage.pdoparalist.Items.Add(
                "Event Timer: Not Support");
 
             for(int i=0;i<EntryCnt;i++) {
@@ -2738,21 +2738,21 @@ namespace CPMUtility {
                // and Info[2] then form the index, Info[1] is the subindex and Info[0] the bit
                // length, so 0x60000108 is listed as 6000-01:08.
                Info=BitConverter.GetBytes(Mapbuff[i]);
-               Original_AllTreeTag.RxPDOParaPage.pdomaplist.Items.Add(
+               New_TreeTag.RxPDOParaPage.pdomaplist.Items.Add(
                   Info[3].ToString("X2")+
                   Info[2].ToString("X2")+"-"+
                   Info[1].ToString("X2")+":"+
                   Info[0].ToString("X2"));
             }
          }else {
-            Original_AllTreeTag.RxPDOParaPage.pdoparalist.Items.Add(
+            New_TreeTag.RxPDOParaPage.pdoparalist.Items.Add(
                "RxPDO No: Error");
-            Original_AllTreeTag.RxPDOParaPage.pdoparalist.Items.Add(
+            New_TreeTag.RxPDOParaPage.pdoparalist.Items.Add(
                "Transmission Type: Error");
-            Original_AllTreeTag.RxPDOParaPage.pdoparalist.Items.Add(
+            New_TreeTag.RxPDOParaPage.pdoparalist.Items.Add(
                "Event Timer: Error");
          }
-         NewRxPDO.Tag=Original_AllTreeTag;
+         NewRxPDO.Tag=New_TreeTag;
          // Inserted in Cob ID order among the group's children.
          Insert_TreeNode(this.AllTree.SelectedNode.Nodes, NewRxPDO, 3);          
       }
@@ -3127,13 +3127,13 @@ namespace CPMUtility {
          // parent node, with the same time stamp.
          Errcode=API.PDOWrite(API.CobID, 0x00, dbytes, wr_value);
          if(Errcode!=0) {
-            string s_time2=DateTime.Now.ToString("-- hh:mm:ss");
+            string str_time=DateTime.Now.ToString("-- hh:mm:ss");
             ((NodeArray)this.AllTree.SelectedNode.Tag).RxPDOParaPage.pdodatalist.Items.Add(
                "Write "+API.CobID.ToString("X")+": Error Code = "+
-               Errcode.ToString("D")+s_time2);
+               Errcode.ToString("D")+str_time);
             ((NodeArray)this.AllTree.SelectedNode.Parent.Tag).RxPDOPage.pdolist.Items.Add(
                "Write "+API.CobID.ToString("X")+": Error Code = "+
-               Errcode.ToString("D")+s_time2);
+               Errcode.ToString("D")+str_time);
             
          }else {
             string str="Write "+API.CobID.ToString("X")+":";
@@ -3194,7 +3194,7 @@ namespace CPMUtility {
          }
          TreeNode NewTxPDO=new TreeNode();
          NewTxPDO.Text="0x"+ChgCobId.ToString("X3");
-         NodeArray Original_AllTreeTag=new NodeArray(this, API.SlotNo,
+         NodeArray New_TreeTag=new NodeArray(this, API.SlotNo,
             API.NodeNo, 0x05, ChgCobId);
 
          ushort EventTimer;
@@ -3208,27 +3208,27 @@ namespace CPMUtility {
             out TransmitionType, out EventTimer, 
             out EntryCnt, Mapbuff);
          if(Errcode==0) {
-            Original_AllTreeTag.TxPDOParaPage.pdoparalist.Items.Add(
+            New_TreeTag.TxPDOParaPage.pdoparalist.Items.Add(
                "TxPDO No: "+ ChgPDONo.ToString("D"));
-            Original_AllTreeTag.TxPDOParaPage.pdoparalist.Items.Add(
+            New_TreeTag.TxPDOParaPage.pdoparalist.Items.Add(
                "Transmission Type: "+ TransmitionType.ToString("D"));
-            Original_AllTreeTag.TxPDOParaPage.pdoparalist.Items.Add(
+            New_TreeTag.TxPDOParaPage.pdoparalist.Items.Add(
                "Event Timer: "+ EventTimer.ToString("D"));
             for(int i=0;i<EntryCnt;i++) {
                Info=BitConverter.GetBytes(Mapbuff[i]);
-               Original_AllTreeTag.TxPDOParaPage.pdomaplist.Items.Add(
+               New_TreeTag.TxPDOParaPage.pdomaplist.Items.Add(
                   Info[3].ToString("X2")+Info[2].ToString("X2")+"-"+
                   Info[1].ToString("X2")+":"+Info[0].ToString("X2"));
             }
          }else {
-            Original_AllTreeTag.TxPDOParaPage.pdoparalist.Items.Add(
+            New_TreeTag.TxPDOParaPage.pdoparalist.Items.Add(
                "TxPDO No: Error");
-            Original_AllTreeTag.TxPDOParaPage.pdoparalist.Items.Add(
+            New_TreeTag.TxPDOParaPage.pdoparalist.Items.Add(
                "Transmission Type: Error");
-            Original_AllTreeTag.TxPDOParaPage.pdoparalist.Items.Add(
+            New_TreeTag.TxPDOParaPage.pdoparalist.Items.Add(
                "Event Timer: Error");
          }
-         NewTxPDO.Tag=Original_AllTreeTag;
+         NewTxPDO.Tag=New_TreeTag;
          Insert_TreeNode(this.AllTree.SelectedNode.Nodes, NewTxPDO, 3);             
       }
 
@@ -3575,13 +3575,13 @@ namespace CPMUtility {
          // rd_value holds 8 bytes, and rdbytes tells how many are filled.
          Errcode=API.PDORemote(API.CobID, out rdbytes, rd_value);
          if(Errcode!=0) {
-            string s_time2=DateTime.Now.ToString("-- hh:mm:ss");
+            string str_time=DateTime.Now.ToString("-- hh:mm:ss");
             ((NodeArray)this.AllTree.SelectedNode.Tag).TxPDOParaPage.pdodatalist.Items.Add(
                "Remote "+API.CobID.ToString("X")+": "+
-               "Error Code = "+Errcode.ToString("D")+s_time2);
+               "Error Code = "+Errcode.ToString("D")+str_time);
             ((NodeArray)this.AllTree.SelectedNode.Parent.Tag).TxPDOPage.pdolist.Items.Add(
                "Remote "+API.CobID.ToString("X")+": "+
-               "Error Code = "+Errcode.ToString("D")+s_time2);
+               "Error Code = "+Errcode.ToString("D")+str_time);
             
          }else {
             string str="Remote "+API.CobID.ToString("X")+": OK: ";
