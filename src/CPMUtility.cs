@@ -2904,7 +2904,7 @@ namespace CPMUtility {
          }else {
             ((NodeArray)this.AllTree.SelectedNode.Tag).RxPDOParaPage.pdomaplist.Items.Clear();
             byte[] Info;
-            for(int i=0;i<(int)EntryCnt;i++) {
+            for(int i=0;i<EntryCnt;i++) {
                Info=BitConverter.GetBytes(Mapbuff[i]);            
                ((NodeArray)this.AllTree.SelectedNode.Tag).RxPDOParaPage.pdomaplist.Items.Add(
                   Info[3].ToString("X2")+
@@ -2965,7 +2965,7 @@ namespace CPMUtility {
          // B, C.
          for(base_idx=(byte)i;base_idx<MapEntry;base_idx++) {
             ((NodeArray)this.AllTree.SelectedNode.Tag).RxPDOParaPage.pdomaplist.SelectedIndex =
-               (int)base_idx;
+               base_idx;
 
             // A list item reads "IIII-SS:LL". Splitting on '-' and ':' gives index, subindex and
             // bit length, all hex. Example: "6000-01:08" becomes 0x60000100 + 0x08.
@@ -3065,7 +3065,7 @@ namespace CPMUtility {
          }else {
             byte[] Info;
             ((NodeArray)this.AllTree.SelectedNode.Tag).RxPDOParaPage.pdomaplist.Items.Clear();
-            for(int i=0;i<(int)EntryCnt;i++) {
+            for(int i=0;i<EntryCnt;i++) {
                Info=BitConverter.GetBytes(Mapbuff[i]);
                ((NodeArray)this.AllTree.SelectedNode.Tag).RxPDOParaPage.pdomaplist.Items.Add(
                   Info[3].ToString("X2")+
@@ -3389,7 +3389,7 @@ namespace CPMUtility {
          }else {
             byte[] Info;
             ((NodeArray)this.AllTree.SelectedNode.Tag).TxPDOParaPage.pdomaplist.Items.Clear();
-            for(int i=0;i<(int)EntryCnt;i++) {
+            for(int i=0;i<EntryCnt;i++) {
                Info=BitConverter.GetBytes(Mapbuff[i]);            
                ((NodeArray)this.AllTree.SelectedNode.Tag).TxPDOParaPage.pdomaplist.Items.Add(
                   Info[3].ToString("X2")+Info[2].ToString("X2")+"-"+
@@ -3446,7 +3446,7 @@ namespace CPMUtility {
          // reaches entry 8.
          for(base_idx=(byte)i;base_idx<MapEntry;base_idx++) {
             ((NodeArray)this.AllTree.SelectedNode.Tag).TxPDOParaPage.pdomaplist.SelectedIndex=
-               (int)base_idx;
+               base_idx;
 
             Rec=((NodeArray)this.AllTree.SelectedNode.Tag).TxPDOParaPage.pdomaplist.Text.Split(Split);
             idx++;
@@ -3536,7 +3536,7 @@ namespace CPMUtility {
          }else {
             byte[] Info;
             ((NodeArray)this.AllTree.SelectedNode.Tag).TxPDOParaPage.pdomaplist.Items.Clear();
-            for(int i=0;i<(int)EntryCnt;i++) {
+            for(int i=0;i<EntryCnt;i++) {
                Info=BitConverter.GetBytes(Mapbuff[i]);
                ((NodeArray)this.AllTree.SelectedNode.Tag).TxPDOParaPage.pdomaplist.Items.Add(
                   Info[3].ToString("X2")+Info[2].ToString("X2")+"-"+
