@@ -2351,12 +2351,12 @@ namespace CPMUtility {
          if(Combo_State.SelectedIndex==3 || Combo_State.SelectedIndex==4) {
             //Remove the Node and its event list from the tab
             this.Com_Tab.TabPages[0].Controls.Remove(((NodeArray)this.AllTree.SelectedNode.Tag).NMTPage.nmtevent);
-            foreach(TreeNode I in AllTree.Nodes) {
-               if(((NodeArray)I.Tag).SlotNo==SlotNo) {
-                  SlotIdx=(byte)(I.Index);
+            foreach(TreeNode Module in AllTree.Nodes) {
+               if(((NodeArray)Module.Tag).SlotNo==SlotNo) {
+                  SlotIdx=(byte)(Module.Index);
                   // Remove_TreeNode sets RemoveTreeControl, so the next AllTree_AfterSelect
                   // returns without saving the old node's page.
-                  Remove_TreeNode(I.Nodes, NodeNo, 1);
+                  Remove_TreeNode(Module.Nodes, NodeNo, 1);
                   break;
                }
             }
@@ -2605,7 +2605,7 @@ namespace CPMUtility {
          ushort windex;
          byte wsubindex;
          ushort ActWrite;
-         ushort rdbytes,i,j;
+         ushort RecCnt,i,j;
          byte[] wr_value=new byte[100];
          byte[] rd_value=new byte[100];
 
@@ -2616,10 +2616,10 @@ namespace CPMUtility {
          // with j = 3. At most 100 bytes fit wr_value.
          string InputStr=Text_SDOData.Text.Trim();
          string[] Rec=InputStr.Split(' ');
-         rdbytes=(ushort)(Rec.Length);
+         RecCnt=(ushort)(Rec.Length);
 
          j=0;
-         for(i=0;i<rdbytes;i++) {
+         for(i=0;i<RecCnt;i++) {
             if(Rec[i].Length!=0) {
                if(Rec[i].Length>2) {
                   wr_value[j]=Convert.ToByte(
